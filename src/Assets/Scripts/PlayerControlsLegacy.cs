@@ -1,0 +1,114 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class PlayerControlsLegacy : MonoBehaviour
+{
+    Rigidbody2D playerRigidbody;
+
+    float difficultyMultiplier;
+    float realDirectedForce = 5;
+    float testDirectedForce = 0.5f;
+    public float fallingDrag;
+    
+    //important
+    public bool isTest;
+
+    public bool canJump; //can be turned off to only go left and right, for some reason
+
+    public bool overrideDrag;
+    // Start is called before the first frame update
+    void Start()
+    {
+        playerRigidbody = GetComponent<Rigidbody2D>();
+
+
+    if ((DifficultyButton.difficulty == 0) && (overrideDrag == false))
+        {
+            playerRigidbody.drag = 1f;
+            difficultyMultiplier = 1;
+            testDirectedForce *= difficultyMultiplier;
+            Debug.Log("easy");
+        }
+    if ((DifficultyButton.difficulty == 1) && (overrideDrag == false))
+        {
+            playerRigidbody.drag = 0.5f;
+            difficultyMultiplier = 1.2f;
+            testDirectedForce *= difficultyMultiplier;
+            Debug.Log("medium");
+            
+        }
+        if ((DifficultyButton.difficulty == 2) && (overrideDrag == false))
+        {
+            playerRigidbody.drag = 0.2f;
+            difficultyMultiplier = 1.3f;
+            testDirectedForce *= difficultyMultiplier;
+            Debug.Log("hard");
+        }
+        if ((DifficultyButton.difficulty == 3) && (overrideDrag == false))
+        {
+            playerRigidbody.drag = 0.1f;
+            difficultyMultiplier = 1.5f;
+            testDirectedForce *= difficultyMultiplier;
+            Debug.Log("hard");
+        }
+
+        
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        if (Input.GetKey(KeyCode.LeftArrow) || Input.GetKey("a"))
+        {
+             if (isTest)
+            {
+                playerRigidbody.AddForce(Vector2.left * testDirectedForce);
+            }
+            else
+            {playerRigidbody.AddForce(Vector2.left * realDirectedForce);}
+           
+        }
+        if (Input.GetKey(KeyCode.RightArrow) || Input.GetKey("d"))
+        {
+
+            if (isTest)
+            {
+                playerRigidbody.AddForce(Vector2.right * testDirectedForce);
+            }
+            else
+            {playerRigidbody.AddForce(Vector2.right * realDirectedForce);}
+        }
+        if (Input.GetKey(KeyCode.UpArrow) || Input.GetKey("space"))
+        {
+            if (canJump)
+
+            {if (isTest)
+                {
+                    playerRigidbody.AddForce(Vector2.up * testDirectedForce);
+                }
+                else
+                {
+                    playerRigidbody.AddForce(Vector2.up * realDirectedForce);
+                }
+
+            }
+
+        }
+        if (Input.GetKey(KeyCode.Escape))
+        {
+            SceneManager.LoadScene("Menu");
+        }
+    }
+
+    void OnTriggerEnter2D (Collider2D other)
+    {
+        if (other.gameObject.tag == "THETHING")
+        {
+            PlayerPrefs.SetInt("OwnsStatic", 1);
+            PlayerPrefs.Save();
+            Application.Quit();
+
+            
+        }
+    }
+}
