@@ -14,7 +14,7 @@ public class loadSavesForScreen : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        saveFile1Loader.LoadSave1(level,difficulty,saveName);
+        saveFile1Loader.LoadSave1(ref level,ref difficulty,ref saveName);
         levelText.text = "LEVEL: " + level;
         difficultyText.text = "DIFFICULTY: " + difficulty;
         nameText.text = saveName;

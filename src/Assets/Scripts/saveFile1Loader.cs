@@ -11,7 +11,7 @@ public static class Save1
 }
 public class saveFile1Loader : MonoBehaviour
 {
-    private static string saveLocation;
+    private static string saveLocation => Application.persistentDataPath + "/save1.json";
     // Start is called before the first frame update
     void Start()
     {
@@ -19,26 +19,29 @@ public class saveFile1Loader : MonoBehaviour
     }
     public static void StoreSave1 (int lvl, int dif, string name)
     {
-        Save1.level = 9;
-        Save1.gameDifficulty = 6;
-        Save1.saveName = "hh";
+        Save1.level = lvl;
+        Save1.gameDifficulty = dif;
+        Save1.saveName = name;
 
         string saveString = JsonUtility.ToJson(Save1.level);
         string difString = JsonUtility.ToJson(Save1.gameDifficulty);
         string nameString = JsonUtility.ToJson(Save1.saveName);
-        File.WriteAllText(saveLocation, saveString);
-        File.WriteAllText(saveLocation, difString);
-        File.WriteAllText(saveLocation, nameString);
+        File.WriteAllText(saveLocation, saveString + "\n");
+        File.AppendAllText(saveLocation, difString + "\n");
+        File.AppendAllText(saveLocation, nameString);
 
 
 
     }
 
-    public static void LoadSave1 (int lev, int diff, string name)
+    public static void LoadSave1 (ref int lev, ref int diff, ref string name)
     {
         if (File.Exists(saveLocation))
         {
-            string newLev = File.ReadAllText(saveLocation);
+            string[] newLev = File.ReadAllLines(saveLocation);
+            lev = JsonUtility.FromJson<int>(newLev[0]);
+            diff = JsonUtility.FromJson<int>(newLev[1]);
+            name = JsonUtility.FromJson<string>(newLev[2]);
         }
     }
 

@@ -24,6 +24,7 @@ public class inputField : MonoBehaviour
     void Start()
     {
         button.onSubmit.AddListener(entername);
+        actualButton.onClick.AddListener(Save);
         
     }
 
@@ -39,6 +40,6 @@ public class inputField : MonoBehaviour
     }
 
     void Save(){
-
+        saveFile1Loader.StoreSave1(level, dif, button.text);
     }
 }
