@@ -76,11 +76,11 @@ static class Play
         return kind + int.Parse(name.Substring(platformKinds[kind].Length)) - 1;
     }
 
-    public static void WaitFor(Host host, Func<bool> condition)
+    public static void WaitFor(Host host, Func<bool> condition, string step = "0.5")
     {
         for (int i = 0; i < 200 && !condition(); i++)
         {
-            host.Execute("wait 0.5");
+            host.Execute("wait " + step);
         }
         Assert.True(condition());
     }
