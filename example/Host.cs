@@ -16,7 +16,6 @@ public class Host
     readonly Dictionary<Text, string> shownTexts = new Dictionary<Text, string>();
     readonly Dictionary<GameObject, bool> shownObjects = new Dictionary<GameObject, bool>();
 
-    public string Scene { get; private set; }
     public List<string> Opening { get; }
 
     public bool Quit
@@ -49,7 +48,6 @@ public class Host
         shownTexts.Clear();
         shownObjects.Clear();
         Scenes.Builders[scene]();
-        Scene = scene;
         Engine.Frame(FrameSeconds);
         Report();
     }
@@ -90,8 +88,15 @@ public class Host
         else if (command == "type")
         {
             InputField field = Named(words[1], true)?.GetComponent<InputField>();
-            field.text = string.Join(" ", words.Skip(2));
-            field.onSubmit.Invoke(field.text);
+            if (field == null)
+            {
+                Print(words[1] + " cannot be typed in");
+            }
+            else
+            {
+                field.text = string.Join(" ", words.Skip(2));
+                field.onSubmit.Invoke(field.text);
+            }
         }
         else if (command == "touch")
         {

@@ -10,7 +10,7 @@ public class ModeTests
     {
         Host host = Play.Start("Spikes");
         host.Execute("wait 3");
-        Assert.Equal(3, Play.Count("streak") + Engine.Live().Count(go => go.tag == "Spike" && go.GetComponent<Rigidbody2D>().velocity.y < 0));
+        Assert.Equal(3, Engine.Live().Count(go => go.GetComponent<DestroySpikes>() != null));
         List<string> lines = Play.Die(host);
         Assert.Contains("DeathScreen shown", lines);
         Assert.Contains("insalt: epic fail", lines);

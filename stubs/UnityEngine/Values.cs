@@ -184,7 +184,7 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None, A, D, Space, Return, Escape, UpArrow, LeftArrow, RightArrow,
+        A, D, Space, Return, Escape, UpArrow, LeftArrow, RightArrow,
         Alpha0, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9
     }
 
