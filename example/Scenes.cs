@@ -325,8 +325,8 @@ public static class Scenes
         BossControl boss = RunScene<BossControl>();
         boss.lives = 3;
         boss.dialogs = new[] { "Ouch!", "You will pay.", "Grr!", "Stop that!", "I lose..." };
-        boss.healthTxt = Obj("HealthText");
-        boss.scoreText = boss.healthTxt.AddComponent<Text>();
+        boss.healthTxt = boss.scoreText.gameObject;
+        boss.healthTxt.name = "HealthText";
         boss.kingSpike = Solid("KingSpike", tag: "KingSpike", y: -16);
         boss.crosshair = Obj("Crosshair", tag: "Crosshair");
         boss.crosshair.AddComponent<CrosshairAim>().player = boss.gameObject;
