@@ -27,9 +27,12 @@ public class BossTests
 
         PowerUp(host);
         Assert.Equal(2, boss.attack);
+        HashSet<GameObject> before = Engine.All().ToHashSet();
         Assert.InRange(10000 - Health(host.Execute("touch Player KingSpike")), 1000, 1500);
         Assert.Equal(0, boss.attack);
-        host.Execute("wait 1.5");
+        host.Execute("wait 0.8");
+        Assert.InRange(Engine.All().Count(go => go.GetComponent<DestroySpikes>() != null && !before.Contains(go)), 2, 3);
+        host.Execute("wait 0.7");
         Assert.Equal("Lives: 2.5", Play.Text("lifeText"));
     }
 
@@ -61,6 +64,21 @@ public class BossTests
         Assert.Contains("DialogueText: King Spike: I lose...", lines);
         Assert.Contains("WinScreen shown", host.Execute("wait 3"));
         Assert.Null(Play.Find("KingSpike"));
+    }
+
+    [Fact]
+    public void Below_2500_HP_the_attacks_go_on_in_a_loop()
+    {
+        Host host = Play.Start("Boss");
+        BossControl boss = Play.Script<BossControl>();
+        boss.score = 3000;
+        boss.dialogue1Read = boss.dialogue2Read = true;
+        PowerUp(host);
+        host.Execute("touch Player KingSpike");
+        Assert.Equal(3, boss.attack);
+        Play.WaitFor(host, () => boss.attack == 4);
+        Play.WaitFor(host, () => boss.attack == 3);
+        Play.WaitFor(host, () => boss.attack == 4);
     }
 
     [Fact]
@@ -104,7 +122,9 @@ public class BossTests
         Vector3 aim = crosshair.transform.position - homing.fallingSpike.transform.position;
         Vector2 velocity = homing.fallingSpike.GetComponent<Rigidbody2D>().velocity;
         Assert.True(aim.x * velocity.x + aim.y * velocity.y > 0);
-        host.Execute("wait 5");
+        host.Execute("wait 4.5");
+        Assert.True(homing.gameObject);
+        host.Execute("wait 0.5");
         Assert.False(homing.gameObject);
 
         host.Execute("hold D 1");

@@ -24,10 +24,19 @@ public class GameTests
     [Fact]
     public void Keys_push_the_player_both_ways_and_Escape_pauses()
     {
+        Play.Start("Game");
+        for (int frame = 0; frame < 100; frame++)
+        {
+            Engine.Frame(0.01f, KeyCode.D);
+        }
+        Engine.Frame(0.02f);
+        float speedAt100Fps = Play.Find("Player").GetComponent<Rigidbody2D>().velocity.x;
+
         Host host = Play.Start("Game");
         Rigidbody2D body = Play.Find("Player").GetComponent<Rigidbody2D>();
         host.Execute("hold D 1");
         Assert.True(body.velocity.x > 0);
+        Assert.Equal(body.velocity.x, speedAt100Fps, 0.001f);
         host.Execute("hold A 2");
         Assert.True(body.velocity.x < 0);
         Assert.Contains("PauseMenu shown", host.Execute("press Escape"));
@@ -153,7 +162,9 @@ public class GameTests
         Assert.False(spike.redStreak);
         Assert.False(spike.beep.isPlaying);
         Assert.True(spike.gameObject);
-        host.Execute("wait 5");
+        host.Execute("wait 4");
+        Assert.True(spike.gameObject);
+        host.Execute("wait 1");
         Assert.False(spike.gameObject);
     }
 

@@ -63,9 +63,13 @@ public class MathTests
     {
         Host host = Play.Start("Quiz");
         host.Execute("wait 0.2");
+        string question = Play.Text("QuestionText");
         host.Execute("press Alpha0 Alpha0 Alpha0 Alpha0 Alpha0");
         Assert.Contains("QuestionText: That is incorrect.", host.Execute("press Return"));
         Assert.Contains(host.Execute("press RightArrow"), line => line.StartsWith("QuestionText: What is"));
         Assert.Equal("0/10", Play.Text("answeredText"));
+        Assert.NotEqual(question, Play.Text("QuestionText"));
+        host.Execute(Answer());
+        Assert.Contains("answeredText: 1/10", host.Execute("press Return"));
     }
 }

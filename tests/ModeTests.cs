@@ -10,7 +10,11 @@ public class ModeTests
     {
         Host host = Play.Start("Spikes");
         host.Execute("wait 3");
-        Assert.Equal(3, Engine.Live().Count(go => go.GetComponent<DestroySpikes>() != null));
+        List<DestroySpikes> spikes = Engine.Live().Select(go => go.GetComponent<DestroySpikes>()).Where(spike => spike != null).ToList();
+        Assert.Equal(3, spikes.Count);
+        // only the first, 2 s old, has fallen: its streak is gone and it is pushed down
+        Assert.Equal(new[] { false, true, true }, spikes.Select(spike => (bool)spike.redStreak));
+        Assert.Equal(new[] { true, false, false }, spikes.Select(spike => spike.fallingSpike.GetComponent<Rigidbody2D>().velocity.y < 0));
         List<string> lines = Play.Die(host);
         Assert.Contains("DeathScreen shown", lines);
         Assert.Contains("insalt: epic fail", lines);
@@ -73,7 +77,7 @@ public class ModeTests
     {
         Host host = Play.Start("SpecialOG");
         host.Execute("touch Player SectionSpawnTrigger");
-        Assert.All(Play.Platforms("1"), p => Assert.InRange(p.transform.rotation.z, 2f, 20f));
+        Assert.All(Play.Platforms("1"), p => Assert.InRange(System.Math.Atan2(p.transform.rotation.z, p.transform.rotation.w) * 360 / System.Math.PI, 2, 20));
     }
 
     [Fact]

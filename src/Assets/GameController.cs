@@ -174,7 +174,7 @@ public class GameController : MonoBehaviour {
 		float randomY = UnityEngine.Random.Range(rightMax.transform.position.y, leftMax.transform.position.y);
 		
 		Vector2 whereToSpawn = new Vector3(randomX, randomY);
-	    Mathf.Round(amountOfPlatforms);
+	    amountOfPlatforms = Mathf.Round(amountOfPlatforms);
         Debug.Log("platform amount" + amountOfPlatforms.ToString());
 		for(float i = amountOfPlatforms; i > 0; i--){
 			
@@ -250,31 +250,31 @@ public class GameController : MonoBehaviour {
         {
             insalt.text = "epic fail";
         }
-        else if(score > 1000 && score <3000)
+        else if(score >= 1000 && score <3000)
         {
             insalt.text = "fail";
         }
-        else if(score > 3000 && score < 5000)
+        else if(score >= 3000 && score < 5000)
         {
             insalt.text = "try again";
         }
-        else if(score > 5000 && score < 7500)
+        else if(score >= 5000 && score < 7500)
         {
             insalt.text = "get insalted";
         }
-        else if(score > 7500 && score < 10000)
+        else if(score >= 7500 && score < 10000)
         {
             insalt.text = "getting better";
         }
-        else if(score > 10000 && score < 15000)
+        else if(score >= 10000 && score < 15000)
         {
             insalt.text = "you have dishorned my marshmallow";
         }
-        else if (score > 15000 && score < 20000)
+        else if (score >= 15000 && score < 20000)
         {
             insalt.text = "MISSION FAILED";
         }
-        else if (score > 20000 && score < 35000)
+        else if (score >= 20000 && score < 35000)
         {
             if (DifficultyButton.difficulty == 0)
             {
@@ -293,7 +293,7 @@ public class GameController : MonoBehaviour {
                 insalt.text = "AWESOME";
             }
         }
-        else if (score > 35000 && score < 50000)
+        else if (score >= 35000 && score < 50000)
         {
             if (DifficultyButton.difficulty == 0)
             {
@@ -312,7 +312,7 @@ public class GameController : MonoBehaviour {
                 insalt.text = "hehehee";
             }
         }
-        else if (score > 50000 && score < 90000)
+        else if (score >= 50000 && score < 90000)
         {
             if (DifficultyButton.difficulty == 0)
             {
@@ -331,15 +331,15 @@ public class GameController : MonoBehaviour {
                 insalt.text = ":)";
             }
         }
-        else if (score > 90000 && score < 100000)
+        else if (score >= 90000 && score < 100000)
         {
             insalt.text = "soo close!";
         }
-        else if (score > 100000 && score < 200000)
+        else if (score >= 100000 && score < 200000)
         {
             insalt.text = "congratulations! you have reached 100,000 score!";
         }
-        else if (score > 200000 && score < 300000)
+        else if (score >= 200000 && score < 300000)
         {
             insalt.text = "did you know I was originally gonna only give you 3 lives?";
         }

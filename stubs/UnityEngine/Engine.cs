@@ -26,6 +26,8 @@ namespace UnityEngine
         internal static HashSet<KeyCode> held = new HashSet<KeyCode>();
         internal static HashSet<KeyCode> heldBefore = new HashSet<KeyCode>();
         internal static float time;
+        internal static float physicsTime; // scaled time that the physics steps have not yet taken
+        const float fixedStep = 0.02f;     // Unity's default Time.fixedDeltaTime
 
         public static string sceneToLoad;
         public static bool quit;
@@ -82,12 +84,23 @@ namespace UnityEngine
                 }
             }
             coroutines.RemoveAll(c => c.stopped);
-            foreach (Rigidbody2D body in Live().SelectMany(go => go.components.OfType<Rigidbody2D>()).ToList())
+            // Physics in fixed steps of 0.02 s, as many as the scaled time asks, each after FixedUpdate.
+            for (physicsTime += step; physicsTime > fixedStep - 0.001f; physicsTime -= fixedStep)
             {
-                if (!body.isKinematic && body.simulated)
+                foreach (MonoBehaviour behaviour in behaviours.ToList())
                 {
-                    body.velocity = body.velocity * (1 / (1 + body.drag * step));
-                    body.transform.position += (Vector3)(body.velocity * step);
+                    if (behaviour.started && Runs(behaviour))
+                    {
+                        Call(behaviour, "FixedUpdate");
+                    }
+                }
+                foreach (Rigidbody2D body in Live().SelectMany(go => go.components.OfType<Rigidbody2D>()).ToList())
+                {
+                    if (!body.isKinematic && body.simulated)
+                    {
+                        body.velocity = body.velocity * (1 / (1 + body.drag * fixedStep));
+                        body.transform.position += (Vector3)(body.velocity * fixedStep);
+                    }
                 }
             }
             foreach (GameObject go in pendingDestroys.ToList())

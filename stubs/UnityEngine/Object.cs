@@ -193,6 +193,11 @@ namespace UnityEngine
             Engine.invokes.Add(new Engine.Timer { owner = this, method = methodName, due = Engine.time + time, rate = repeatRate });
         }
 
+        public bool IsInvoking(string methodName)
+        {
+            return Engine.invokes.Any(t => t.owner == this && t.method == methodName);
+        }
+
         public Coroutine StartCoroutine(IEnumerator routine)
         {
             Coroutine coroutine = new Coroutine { owner = this, routine = routine };

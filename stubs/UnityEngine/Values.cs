@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Text.Json;
 
 namespace UnityEngine
 {
@@ -97,6 +96,16 @@ namespace UnityEngine
         }
 
         public static Quaternion identity { get { return new Quaternion(0, 0, 0, 1); } }
+
+        // Degrees about z, then x, then y, the order in which Unity turns them.
+        public static Quaternion Euler(float x, float y, float z)
+        {
+            double half = System.Math.PI / 360;
+            double sx = System.Math.Sin(x * half), cx = System.Math.Cos(x * half);
+            double sy = System.Math.Sin(y * half), cy = System.Math.Cos(y * half);
+            double sz = System.Math.Sin(z * half), cz = System.Math.Cos(z * half);
+            return new Quaternion((float)(sx * cy * cz + cx * sy * sz), (float)(cx * sy * cz - sx * cy * sz), (float)(cx * cy * sz - sx * sy * cz), (float)(cx * cy * cz + sx * sy * sz));
+        }
 
         public override string ToString()
         {
@@ -269,21 +278,6 @@ namespace UnityEngine
         public static void Save()
         {
             File.WriteAllLines(FilePath, Values.Select(pair => pair.Key + "=" + pair.Value));
-        }
-    }
-
-    public static class JsonUtility
-    {
-        static readonly JsonSerializerOptions options = new JsonSerializerOptions { IncludeFields = true };
-
-        public static string ToJson(object obj)
-        {
-            return JsonSerializer.Serialize(obj, obj.GetType(), options);
-        }
-
-        public static T FromJson<T>(string json)
-        {
-            return JsonSerializer.Deserialize<T>(json, options);
         }
     }
 }

@@ -257,6 +257,7 @@ public class BossControl : MonoBehaviour
             SpawnPowerUp();
             attack--;
             yield return new WaitForSeconds(6f);
+            StartCoroutine(AI());
         }
 
         if(attack == 1001) //dialogue + outro 01
@@ -391,7 +392,7 @@ public class BossControl : MonoBehaviour
     {
         float platformNum = Mathf.Round(amountOfPlatforms);
         Debug.Log("platform amount" + amountOfPlatforms.ToString());
-        for (float i = amountOfPlatforms; i > 0; i--)
+        for (float i = platformNum; i > 0; i--)
         {
             spawnLocationToUse = UnityEngine.Random.Range(0, 8);
             if (spawnLocationsUsed.Contains(spawnLocationToUse) == false)
@@ -415,7 +416,7 @@ public class BossControl : MonoBehaviour
         AliveScreen.SetActive(false);
         DeathScreen.SetActive(true);
         music.Stop();
-        finalScoreText.text =  "'s HP: " + score.ToString();
+        finalScoreText.text = bossName + "'s HP: " + score.ToString();
         lifeText.text = "Lives: " + lives.ToString();
         triggers = GameObject.FindGameObjectsWithTag("EntirePlatform");
         Destroy(kingSpike);
@@ -477,7 +478,7 @@ public class BossControl : MonoBehaviour
                 iFrameTime = 1f;
                 iFrames = true;
                 iFrameManager(iFrameTime);
-                StopCoroutine(AI());
+                StopAllCoroutines();
                 lifeText.text = "Lives: " + lives.ToString();
                 scoreText.text = bossName + "'s HP: " + score.ToString();
                 superAwesomeMode = false;

@@ -22,7 +22,7 @@ public class DestroySpikes : MonoBehaviour
     {
         currentTime = waitTime;
         beep.Play();
-        InvokeRepeating("LaunchSpike", launchTime, 1);
+        Invoke("LaunchSpike", launchTime);
     }
     void Tick()
     {

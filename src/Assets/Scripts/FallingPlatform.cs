@@ -18,7 +18,10 @@ public class FallingPlatform : MonoBehaviour
         player = GameObject.FindGameObjectWithTag("Crosshair");
         playerPos = player.transform.position;
         Vector3 aimDir = playerPos - fallingSpike.transform.position;
-        InvokeRepeating("Tick", 1, 1);
+        if (!IsInvoking("Tick"))
+        {
+            InvokeRepeating("Tick", 1, 1);
+        }
         spikeRB = fallingSpike.GetComponent<Rigidbody2D>();
         spikeRB.AddForce(aimDir * force);
         Destroy(redStreak);

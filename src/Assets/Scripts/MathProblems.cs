@@ -49,6 +49,10 @@ public AudioSource r_WrongAnswer;
     {
         
 
+        if (quizFinished)
+        {
+            return;
+        }
         gameStarted = true;
          playerRigidbody.isKinematic = false;
         problemSolved = false;
@@ -60,6 +64,7 @@ public AudioSource r_WrongAnswer;
 
         answerLocked = false;
         currentNumber = 4;
+        numberPressed = numberPressed1 = numberPressed2 = numberPressed3 = numberPressed4 = 0;
         number4Text.text = "-";
         number3Text.text = "-";
         number2Text.text = "-";
@@ -163,6 +168,7 @@ public AudioSource r_WrongAnswer;
         text.text = "What is " + firstNumber.ToString() + " + " + secondNumber.ToString()+ "?";
         answerLocked = false;
         currentNumber = 4;
+        numberPressed = numberPressed1 = numberPressed2 = numberPressed3 = numberPressed4 = 0;
         number4Text.text = "-";
         number3Text.text = "-";
         number2Text.text = "-";
@@ -256,6 +262,7 @@ public AudioSource r_WrongAnswer;
       if(Input.GetKeyDown(KeyCode.RightArrow) && incorrectAnswer == true)//if incorrect answer and right pressed, new problem generated and game restarts, all reset. 
       {
          numberPressed = 0; 
+         QuestionAttack();
         problemSolved = false;
         problemSolved = incorrectAnswer = false;
 

@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Collections.Generic;
 using static UnityEngine.PlayerPrefs;
 using UnityEngine;
@@ -48,8 +49,9 @@ public class PlayerCollisionManagerAndGenerationManager : MonoBehaviour
     public Vector3 spawnLocation;
     public GameObject[] possibleSpikes;
     public GameObject[] possibleStreaks;
-    void makeSpikeFall()
+    IEnumerator makeSpikeFall(GameObject fallingSpike, GameObject redStreak)
     {
+        yield return new WaitForSeconds(1.75f);
 
         spikeRB = fallingSpike.GetComponent<Rigidbody2D>();
         spikeRB.AddForce(Vector3.up * -5000);
@@ -86,7 +88,7 @@ public class PlayerCollisionManagerAndGenerationManager : MonoBehaviour
             }
 
         }
-        Invoke("makeSpikeFall", 1.75f);
+        StartCoroutine(makeSpikeFall(fallingSpike, redStreak));
 
 
     }
@@ -231,7 +233,7 @@ public class PlayerCollisionManagerAndGenerationManager : MonoBehaviour
         float roundedNumberOfPlatforms;
         roundedNumberOfPlatforms = Mathf.Round(amountOfPlatforms);
         Debug.Log("platform amount" + amountOfPlatforms);
-        for (float i = amountOfPlatforms; i > 0; i--)
+        for (float i = roundedNumberOfPlatforms; i > 0; i--)
         {
            spawnLocationToUse = Random.Range(0, 8);
 
@@ -323,31 +325,31 @@ scoreText.text = "Score: " + score.ToString();
         {
             insalt.text = "epic fail";
         }
-        else if(score > 1000 && score < 3000)
+        else if(score >= 1000 && score < 3000)
         {
             insalt.text = "fail";
         }
-         else if(score > 3000 && score < 5000)
+         else if(score >= 3000 && score < 5000)
         {
             insalt.text = "try again";
         }
-         else if(score > 5000 && score < 7500)
+         else if(score >= 5000 && score < 7500)
         {
             insalt.text = "get insalted";
         }
-        else if(score > 7500 && score < 10000)
+        else if(score >= 7500 && score < 10000)
         {
             insalt.text = "getting better";
         }
-        else if(score > 10000 && score < 15000)
+        else if(score >= 10000 && score < 15000)
         {
             insalt.text = "you have dishorned my marshmallow";
         }
-         else if(score > 15000 && score < 20000)
+         else if(score >= 15000 && score < 20000)
         {
             insalt.text = "MISSION FAILED";
         }
-        else if(score > 20000 && score < 35000)
+        else if(score >= 20000 && score < 35000)
         {
             if(DifficultyButton.difficulty == 0)
             {
@@ -364,7 +366,7 @@ scoreText.text = "Score: " + score.ToString();
            
         }
         
-         else if(score > 35000 && score < 50000)
+         else if(score >= 35000 && score < 50000)
         {
               if(DifficultyButton.difficulty == 0)
             {
@@ -379,7 +381,7 @@ scoreText.text = "Score: " + score.ToString();
                  insalt.text = "reach 100,000 score for jump button";
             }
         }
-         else if(score > 50000 && score < 90000)
+         else if(score >= 50000 && score < 90000)
         {
              if(DifficultyButton.difficulty == 0)
             {
@@ -394,15 +396,15 @@ scoreText.text = "Score: " + score.ToString();
                  insalt.text = "the jump button doesn't exist";
             }
         }
-         else if(score > 90000 && score < 100000)
+         else if(score >= 90000 && score < 100000)
         {
             insalt.text = "soo close!";
         }
-         else if(score > 100000 && score < 200000)
+         else if(score >= 100000 && score < 200000)
         {
             insalt.text = "good luck.";
         }
-         else if(score > 200000 && score < 300000)
+         else if(score >= 200000 && score < 300000)
         {
             insalt.text = "did you know I was originally gonna only give you 3 lives?";
         }

@@ -206,31 +206,31 @@ public class PlayerCollisionManagerAndGenerationManager1 : MonoBehaviour
         {
             insalt.text = "epic fail";
         }
-         if (score > 1000 && score < 3000)
+         if (score >= 1000 && score < 3000)
         {
             insalt.text = "fail";
         }
-         if (score > 3000 && score < 5000)
+         if (score >= 3000 && score < 5000)
         {
             insalt.text = "try again";
         }
-         if (score > 5000 && score < 7500)
+         if (score >= 5000 && score < 7500)
         {
             insalt.text = "get insalted";
         }
-         if (score > 7500 && score < 10000)
+         if (score >= 7500 && score < 10000)
         {
             insalt.text = "getting better";
         }
-         if (score > 10000 && score < 15000)
+         if (score >= 10000 && score < 15000)
         {
             insalt.text = "you have dishorned my marshmallow";
         }
-        if (score > 15000 && score < 20000)
+        if (score >= 15000 && score < 20000)
         {
             insalt.text = "MISSION FAILED";
         }
-        if (score > 20000 && score < 35000)
+        if (score >= 20000 && score < 35000)
         {
             if (DifficultyButton.difficulty == 0)
             {
@@ -245,7 +245,7 @@ public class PlayerCollisionManagerAndGenerationManager1 : MonoBehaviour
                 insalt.text = "wow";
             }
         }
-        if (score > 35000 && score < 50000)
+        if (score >= 35000 && score < 50000)
         {
             if (DifficultyButton.difficulty == 0)
             {
@@ -260,7 +260,7 @@ public class PlayerCollisionManagerAndGenerationManager1 : MonoBehaviour
                 insalt.text = "reach 100,000 score for jump button";
             }
         }
-        if (score > 50000 && score < 90000)
+        if (score >= 50000 && score < 90000)
         {
             if (DifficultyButton.difficulty == 0)
             {
@@ -275,15 +275,15 @@ public class PlayerCollisionManagerAndGenerationManager1 : MonoBehaviour
                 insalt.text = "the jump button doesn't exist";
             }
         }
-        if (score > 90000 && score < 100000)
+        if (score >= 90000 && score < 100000)
         {
             insalt.text = "soo close!";
         }
-        if (score > 100000 && score < 200000)
+        if (score >= 100000 && score < 200000)
         {
             insalt.text = "good luck.";
         }
-        if (score > 200000 && score < 300000)
+        if (score >= 200000 && score < 300000)
         {
             insalt.text = "did you know I was originally gonna only give you 3 lives?";
         }

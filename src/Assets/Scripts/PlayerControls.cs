@@ -114,8 +114,8 @@ public class PlayerControls : MonoBehaviour
         }
     }
 
-    // Update is called once per frame
-    void Update()
+    // FixedUpdate is called once per physics step
+    void FixedUpdate()
     {
         if (Input.GetKey(KeyCode.LeftArrow) || Input.GetKey("a"))
         {

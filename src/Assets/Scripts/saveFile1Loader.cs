@@ -23,12 +23,12 @@ public class saveFile1Loader : MonoBehaviour
         Save1.gameDifficulty = dif;
         Save1.saveName = name;
 
-        string saveString = JsonUtility.ToJson(Save1.level);
-        string difString = JsonUtility.ToJson(Save1.gameDifficulty);
-        string nameString = JsonUtility.ToJson(Save1.saveName);
+        string saveString = Save1.level.ToString();
+        string difString = Save1.gameDifficulty.ToString();
+        string nameString = Save1.saveName;
         File.WriteAllText(saveLocation, saveString + "\n");
         File.AppendAllText(saveLocation, difString + "\n");
-        File.AppendAllText(saveLocation, nameString);
+        File.AppendAllText(saveLocation, nameString + "\n");
 
 
 
@@ -39,9 +39,9 @@ public class saveFile1Loader : MonoBehaviour
         if (File.Exists(saveLocation))
         {
             string[] newLev = File.ReadAllLines(saveLocation);
-            lev = JsonUtility.FromJson<int>(newLev[0]);
-            diff = JsonUtility.FromJson<int>(newLev[1]);
-            name = JsonUtility.FromJson<string>(newLev[2]);
+            lev = int.Parse(newLev[0]);
+            diff = int.Parse(newLev[1]);
+            name = newLev[2];
         }
     }
 

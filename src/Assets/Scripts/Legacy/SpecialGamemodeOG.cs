@@ -78,7 +78,7 @@ public class SpecialGamemodeOG : MonoBehaviour
         valueToAdd = (type + pick);
         score -= valueToAdd;
         scoreText.text = "Life: " + score;
-        Quaternion platformRotation = new Quaternion(0, 0, Random.Range(2f, 20f), 0);
+        Quaternion platformRotation = Quaternion.Euler(0, 0, Random.Range(2f, 20f));
         GameObject spawnedPlatform = Instantiate(platform, whereToSpawn.transform.position, platformRotation);
         spawnedPlatform.transform.parent = section.transform;
     }

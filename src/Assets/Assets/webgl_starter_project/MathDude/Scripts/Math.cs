@@ -101,6 +101,7 @@ public class Math : MonoBehaviour
         correctAnswer = firstNumber + secondNumber;
         answerLocked = false;
         currentNumber = 4;
+        numberPressed = numberPressed1 = numberPressed2 = numberPressed3 = numberPressed4 = 0;
         number4Text.text = "-";
         number3Text.text = "-";
         number2Text.text = "-";
