@@ -2,6 +2,7 @@
 // what the screen shows: changed texts, objects shown or hidden, scene loads and the quit.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -67,11 +68,11 @@ public class Host
         }
         else if (command == "hold")
         {
-            Frames(float.Parse(words[2]), Key(words[1]));
+            Frames(float.Parse(words[2], CultureInfo.InvariantCulture), Key(words[1]));
         }
         else if (command == "wait")
         {
-            Frames(float.Parse(words[1]));
+            Frames(float.Parse(words[1], CultureInfo.InvariantCulture));
         }
         else if (command == "click")
         {

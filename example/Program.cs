@@ -27,7 +27,15 @@ public static class Program
         string line;
         while (!host.Quit && (line = Console.ReadLine()) != null)
         {
-            host.Execute(line);
+            try
+            {
+                host.Execute(line);
+            }
+            catch (Exception e) when (e is ArgumentException || e is IndexOutOfRangeException || e is FormatException)
+            {
+                // a key name that is no KeyCode, a missing argument or a number that is none
+                Console.WriteLine("cannot do: " + line);
+            }
         }
     }
 }

@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -17,6 +19,21 @@ public class MenuTests
 
         host = Play.Start("Menu");
         Assert.Equal(new[] { "quit" }, host.Execute("click QuitButton"));
+    }
+
+    [Fact]
+    public void The_start_says_what_it_cannot_do_and_goes_on()
+    {
+        Play.Start("Menu");
+        TextWriter console = Console.Out;
+        StringWriter output = new StringWriter();
+        Console.SetOut(output);
+        Console.SetIn(new StringReader("press Foo\nhold D\nclick QuitButton\n"));
+        Program.Main(new[] { "Menu" });
+        Console.SetOut(console);
+        Assert.Contains("cannot do: press Foo", output.ToString());
+        Assert.Contains("cannot do: hold D", output.ToString());
+        Assert.EndsWith("quit" + Environment.NewLine, output.ToString());
     }
 
     [Fact]
