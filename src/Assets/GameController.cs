@@ -121,7 +121,7 @@ public class GameController : MonoBehaviour {
 		valueToAdd = randomPlatformType + platformIndex;
 		score += valueToAdd;
 		scoreText.text = "Score: " + score.ToString();
-		GameObject spawnedPlatform = Instantiate(platform, whereToSpawn, Quaternion.identity) as GameObject;
+		GameObject spawnedPlatform = Instantiate(platform, whereToSpawn, Quaternion.identity);
         spawnedPlatform.transform.parent = section.transform;
 	
 	}
@@ -137,7 +137,7 @@ public class GameController : MonoBehaviour {
         for (float i = coinAmount; i > 0; i--)
         {
           
-            GameObject coinUsed = Instantiate(coin, whereToSpawnCoin, Quaternion.identity) as GameObject;
+            GameObject coinUsed = Instantiate(coin, whereToSpawnCoin, Quaternion.identity);
             coinUsed.transform.parent = section.transform;
 
             float coinNewX = UnityEngine.Random.Range(leftMax.transform.position.x, rightMax.transform.position.x);
@@ -196,7 +196,7 @@ public class GameController : MonoBehaviour {
 		score += 1000;
 		scoreText.text = "Score: " + score.ToString();
 		sectionNumber ++;
-		GameObject sectionUsing = Instantiate(templateSection, trueSpawnLocation.transform.position, Quaternion.identity) as GameObject;
+		GameObject sectionUsing = Instantiate(templateSection, trueSpawnLocation.transform.position, Quaternion.identity);
         sectionNumberDecreased = sectionNumber - 4;
 		sectionUsing.name = sectionNumber.ToString();
 		

@@ -99,7 +99,7 @@ namespace UnityEngine
                     if (!body.isKinematic && body.simulated)
                     {
                         body.velocity = body.velocity * (1 / (1 + body.drag * fixedStep));
-                        body.transform.position += (Vector3)(body.velocity * fixedStep);
+                        body.transform.position += body.velocity * fixedStep;
                     }
                 }
             }

@@ -380,7 +380,7 @@ public class BossControl : MonoBehaviour
             platform = bouncyPlatforms[spawnableLoc];
         }
         valueToAdd = coin + spawnableLoc;
-        GameObject instance = Instantiate(platform, whereToSpawn.transform.position, Quaternion.identity) as GameObject;
+        GameObject instance = Instantiate(platform, whereToSpawn.transform.position, Quaternion.identity);
         instance.transform.parent = section.transform;
     }
     private void GetPlatformSpawns()

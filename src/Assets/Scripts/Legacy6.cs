@@ -97,7 +97,7 @@ public class Legacy6 : MonoBehaviour
         score += valueToAdd;
         scoreText.text = "Score: " + score.ToString();
 
-        GameObject newPlatform = (GameObject)Instantiate(platform, whereToSpawn.transform.position, Quaternion.identity);
+        GameObject newPlatform = Instantiate(platform, whereToSpawn.transform.position, Quaternion.identity);
         newPlatform.transform.parent = section.transform;
     }
 
@@ -184,7 +184,7 @@ public class Legacy6 : MonoBehaviour
 
         sectionNumber = sectionNumber + 1;
 
-        GameObject newSection = (GameObject)Instantiate(templateSection, trueSpawnLocation.transform.position, Quaternion.identity);
+        GameObject newSection = Instantiate(templateSection, trueSpawnLocation.transform.position, Quaternion.identity);
         sectionNumberDecreased = sectionNumber - 4;
         newSection.name = sectionNumber.ToString();
 

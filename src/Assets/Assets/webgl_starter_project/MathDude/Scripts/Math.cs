@@ -335,7 +335,7 @@ public class Math : MonoBehaviour
         score += valueToAdd;
         scoreText.text = "Score: " + score.ToString();
 
-        GameObject newPlatform = (GameObject)Instantiate(platform, whereToSpawn.transform.position, Quaternion.identity);
+        GameObject newPlatform = Instantiate(platform, whereToSpawn.transform.position, Quaternion.identity);
         newPlatform.transform.parent = section.transform;
     }
 
@@ -422,7 +422,7 @@ public class Math : MonoBehaviour
 
         sectionNumber = sectionNumber + 1;
 
-        GameObject newSection = (GameObject)Instantiate(templateSection, trueSpawnLocation.transform.position, Quaternion.identity);
+        GameObject newSection = Instantiate(templateSection, trueSpawnLocation.transform.position, Quaternion.identity);
         sectionNumberDecreased = sectionNumber - 4;
         newSection.name = sectionNumber.ToString();
 
