@@ -52,18 +52,18 @@ public class GameController : MonoBehaviour {
     
     
     private void SpawnFallingSpike(){
-        float zIs = this.gameObject.transform.position.z;
+        float zPos = this.gameObject.transform.position.z;
         
-        float X = UnityEngine.Random.Range(leftBound.transform.position.x,rightBound.transform.position.x);
-        float Y = this.gameObject.transform.position.y;
-        int randomwHat = UnityEngine.Random.Range(1, 10);
-        Vector3 pop = new Vector3(X, Y, zIs); 
-        if(randomwHat == 1){
-            pop = this.gameObject.transform.position;
+        float randomXPos = UnityEngine.Random.Range(leftBound.transform.position.x,rightBound.transform.position.x);
+        float yPos = this.gameObject.transform.position.y;
+        int randomChance = UnityEngine.Random.Range(1, 10);
+        Vector3 spawnPosition = new Vector3(randomXPos, yPos, zPos); 
+        if(randomChance == 1){
+            spawnPosition = this.gameObject.transform.position;
         }
-        GameObject hey = Instantiate(fallingSpikePrefab, pop, Quaternion.identity);
-        float shorty = UnityEngine.Random.Range(1,99999);
-        hey.name = (X.ToString() + " name: " + shorty.ToString());
+        GameObject spike = Instantiate(fallingSpikePrefab, spawnPosition, Quaternion.identity);
+        float nameToken = UnityEngine.Random.Range(1,99999);
+        spike.name = (randomXPos.ToString() + " name: " + nameToken.ToString());
        
 
       
@@ -196,9 +196,9 @@ public class GameController : MonoBehaviour {
 		score += 1000;
 		scoreText.text = "Score: " + score.ToString();
 		sectionNumber ++;
-		GameObject sectionUsing = Instantiate(templateSection, trueSpawnLocation.transform.position, Quaternion.identity);
+		GameObject newSection = Instantiate(templateSection, trueSpawnLocation.transform.position, Quaternion.identity);
         sectionNumberDecreased = sectionNumber - 4;
-		sectionUsing.name = sectionNumber.ToString();
+		newSection.name = sectionNumber.ToString();
 		
 		
 		section = GameObject.Find(sectionNumber.ToString());
@@ -406,11 +406,11 @@ public class GameController : MonoBehaviour {
 
 	void CleanUp(){
 
-		GameObject nextSectionUp = GameObject.Find(sectionNumberDecreased.ToString());
+		GameObject cleanUpSection = GameObject.Find(sectionNumberDecreased.ToString());
 		for (int i = 1; i <10; i++)
 		{
-			if(nextSectionUp.transform.name == (sectionNumberDecreased - i).ToString()){
-            Destroy(nextSectionUp);
+			if(cleanUpSection.transform.name == (sectionNumberDecreased - i).ToString()){
+            Destroy(cleanUpSection);
         }
 		}
 		

@@ -91,12 +91,12 @@ public class BossControl : MonoBehaviour
             float randomXPos = UnityEngine.Random.Range(leftBound.transform.position.x, rightBound.transform.position.x);
             float yPos = 0.7f;
             var randomChance = UnityEngine.Random.Range(1, 20);
-            Vector3 vector = new Vector3(randomXPos, yPos, zPos);
+            Vector3 spawnPosition = new Vector3(randomXPos, yPos, zPos);
             if (randomChance == 1)
             {
-                vector = new Vector3(this.gameObject.transform.position.x, 0.7f, this.gameObject.transform.position.z);
+                spawnPosition = new Vector3(this.gameObject.transform.position.x, 0.7f, this.gameObject.transform.position.z);
             }
-            GameObject spike = Instantiate(fallingSpikePrefab, vector, Quaternion.identity);
+            GameObject spike = Instantiate(fallingSpikePrefab, spawnPosition, Quaternion.identity);
             var number = UnityEngine.Random.Range(1, 99999);
             spike.name = randomXPos.ToString() + " name: " + number.ToString();
 
@@ -109,15 +109,15 @@ public class BossControl : MonoBehaviour
         float randomXPos = UnityEngine.Random.Range(leftBound.transform.position.x, rightBound.transform.position.x);
         float yPos = 0.7f;
         var randomChance = UnityEngine.Random.Range(1, 5);
-        Vector3 vector = new Vector3(randomXPos, yPos, zPos);
+        Vector3 spawnPosition = new Vector3(randomXPos, yPos, zPos);
         if (randomChance == 1)
         {
-            vector = new Vector3(this.gameObject.transform.position.x, 0.7f, this.gameObject.transform.position.z);
+            spawnPosition = new Vector3(this.gameObject.transform.position.x, 0.7f, this.gameObject.transform.position.z);
         }
        
-        GameObject spike = Instantiate(fallingPowerPrefab, vector, Quaternion.identity);
+        GameObject powerUp = Instantiate(fallingPowerPrefab, spawnPosition, Quaternion.identity);
         var number = UnityEngine.Random.Range(1, 99999);
-        spike.name = randomXPos.ToString() + " powerup: " + number.ToString();
+        powerUp.name = randomXPos.ToString() + " powerup: " + number.ToString();
     }
     private void SpawnHoming()
     {
@@ -125,13 +125,13 @@ public class BossControl : MonoBehaviour
         float randomXPos = UnityEngine.Random.Range(leftBound.transform.position.x, rightBound.transform.position.x);
         float yPos = 0.7f;
         var randomChance = UnityEngine.Random.Range(1, 1000);
-        Vector3 vector = new Vector3(randomXPos, yPos, zPos);
+        Vector3 spawnPosition = new Vector3(randomXPos, yPos, zPos);
         if (randomChance == 1)
         {
-            vector = new Vector3(this.gameObject.transform.position.x, 0.7f, this.gameObject.transform.position.z);
+            spawnPosition = new Vector3(this.gameObject.transform.position.x, 0.7f, this.gameObject.transform.position.z);
         }
 
-        GameObject spike = Instantiate(homingPrefab, vector, Quaternion.identity);
+        GameObject spike = Instantiate(homingPrefab, spawnPosition, Quaternion.identity);
         var number = UnityEngine.Random.Range(1, 99999);
         spike.name = randomXPos.ToString() + " homing: " + number.ToString();
     }
@@ -355,31 +355,31 @@ public class BossControl : MonoBehaviour
 
     private void spawnPlatform(GameObject whereToSpawn)
     {
-        var coin = UnityEngine.Random.Range(0, 4);
-        Debug.Log("type" + coin.ToString());
-        int spawnableLoc = 0;
+        var platformType = UnityEngine.Random.Range(0, 4);
+        Debug.Log("type" + platformType.ToString());
+        int platformNumber = 0;
         //select a platform and spawn it!
-        if (coin == 0)
+        if (platformType == 0)
         {
-            spawnableLoc = UnityEngine.Random.Range(0, 5); //normal               
-            platform = normalPlatforms[spawnableLoc];
+            platformNumber = UnityEngine.Random.Range(0, 5); //normal               
+            platform = normalPlatforms[platformNumber];
         }
-        if (coin == 1)
+        if (platformType == 1)
         {
-            spawnableLoc = UnityEngine.Random.Range(0, 4); //rotating
-            platform = rotatePlatforms[spawnableLoc];
+            platformNumber = UnityEngine.Random.Range(0, 4); //rotating
+            platform = rotatePlatforms[platformNumber];
         }
-        if (coin == 2)
+        if (platformType == 2)
         {
-            spawnableLoc = UnityEngine.Random.Range(0, 4); //spike
-            platform = spikyPlatforms[spawnableLoc];
+            platformNumber = UnityEngine.Random.Range(0, 4); //spike
+            platform = spikyPlatforms[platformNumber];
         }
-        if (coin == 3)
+        if (platformType == 3)
         {
-            spawnableLoc = UnityEngine.Random.Range(1, 5); //bouncy
-            platform = bouncyPlatforms[spawnableLoc];
+            platformNumber = UnityEngine.Random.Range(1, 5); //bouncy
+            platform = bouncyPlatforms[platformNumber];
         }
-        valueToAdd = coin + spawnableLoc;
+        valueToAdd = platformType + platformNumber;
         GameObject instance = Instantiate(platform, whereToSpawn.transform.position, Quaternion.identity);
         instance.transform.parent = section.transform;
     }
@@ -503,13 +503,13 @@ public class BossControl : MonoBehaviour
     }
     private void CleanUp()
     {
-        GameObject section = GameObject.Find(sectionNumberDecreased.ToString());
+        GameObject cleanUpSection = GameObject.Find(sectionNumberDecreased.ToString());
         for (int i = 1; i < 10; i++)
         {
 
-            if (section.transform.name == (sectionNumberDecreased - i).ToString())
+            if (cleanUpSection.transform.name == (sectionNumberDecreased - i).ToString())
             {
-                Destroy(section);
+                Destroy(cleanUpSection);
             }
         }
     }

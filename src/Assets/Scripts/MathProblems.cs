@@ -33,7 +33,7 @@ public AudioSource r_WrongAnswer;
 
 [Header("Text")]
  public Text text;
- [Header("89324983ehud")]
+ [Header("answered")]
  public Text answeredText;
  [Header("number 4")]
  public Text number4Text;

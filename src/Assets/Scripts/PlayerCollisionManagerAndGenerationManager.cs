@@ -59,31 +59,31 @@ public class PlayerCollisionManagerAndGenerationManager : MonoBehaviour
     }
     void SpawnFallingSpike()
     {
-        float temporaryZValue = gameObject.transform.position.z;
-        float temporaryX = Random.Range(leftBound.transform.position.x, rightBound.transform.position.x);
-        float temporaryY = rightBound.transform.position.y;
+        float zPos = gameObject.transform.position.z;
+        float randomXPos = Random.Range(leftBound.transform.position.x, rightBound.transform.position.x);
+        float yPos = rightBound.transform.position.y;
         
-       GameObject SpikeA = Instantiate(fallingSpikePrefab, new Vector3(temporaryX,temporaryY,temporaryZValue), Quaternion.identity);
+       GameObject spike = Instantiate(fallingSpikePrefab, new Vector3(randomXPos,yPos,zPos), Quaternion.identity);
      float nameToken = Random.Range(1, 99999);
-        SpikeA.name = temporaryX.ToString() + " name: " + nameToken.ToString();
+        spike.name = randomXPos.ToString() + " name: " + nameToken.ToString();
       possibleSpikes = GameObject.FindGameObjectsWithTag("Spike");
-        foreach (GameObject variables in possibleSpikes)
+        foreach (GameObject possibleSpike in possibleSpikes)
         {
           
-            if (variables.transform.root.name == SpikeA.name)
+            if (possibleSpike.transform.root.name == spike.name)
             {
-                fallingSpike = variables;
+                fallingSpike = possibleSpike;
 
             }
 
         }
         possibleStreaks = GameObject.FindGameObjectsWithTag("streak");
-        foreach (GameObject gods in possibleStreaks)
+        foreach (GameObject possibleStreak in possibleStreaks)
         {
           
-            if (gods.transform.root.name == SpikeA.name)
+            if (possibleStreak.transform.root.name == spike.name)
             {
-                redStreak = gods;
+                redStreak = possibleStreak;
 
             }
 
@@ -112,33 +112,33 @@ public class PlayerCollisionManagerAndGenerationManager : MonoBehaviour
 
         int platformType = Random.Range(0, 4); // 0- normal 1- rotate 2 - spiky 3- bouncy
         Debug.Log("type" + platformType);
-        int gameObjectType = 0;
+        int platformNumber = 0;
         switch (platformType)
         {
             case 0:
-                gameObjectType = Random.Range(0, 5);
-                platform = normalPlatforms[gameObjectType];
+                platformNumber = Random.Range(0, 5);
+                platform = normalPlatforms[platformNumber];
 
                 break;
             case 1:
-                gameObjectType = Random.Range(0, 4);
-                platform = rotatePlatforms[gameObjectType];
+                platformNumber = Random.Range(0, 4);
+                platform = rotatePlatforms[platformNumber];
 
                 break;
             case 2:
-                gameObjectType = Random.Range(0, 4);
-                platform = spikyPlatforms[gameObjectType];
+                platformNumber = Random.Range(0, 4);
+                platform = spikyPlatforms[platformNumber];
 
                 break;
             case 3:
-                gameObjectType = Random.Range(1, 5);
-                platform = bouncyPlatforms[gameObjectType];
+                platformNumber = Random.Range(1, 5);
+                platform = bouncyPlatforms[platformNumber];
 
                 break;
 
 
         }
-        valueToAdd = platformType + gameObjectType;
+        valueToAdd = platformType + platformNumber;
         score += valueToAdd;
         scoreText.text = "Score: " + score.ToString();
 
@@ -268,10 +268,10 @@ scoreText.text = "Score: " + score.ToString();
 
         
         section = GameObject.Find(sectionNumber.ToString());
-        GameObject thingAt4 = GameObject.Find(sectionNumberDecreased.ToString());
-        if (thingAt4)
+        GameObject oldSection = GameObject.Find(sectionNumberDecreased.ToString());
+        if (oldSection)
         {
-            Destroy(thingAt4); 
+            Destroy(oldSection); 
 
         }
        
@@ -280,11 +280,11 @@ scoreText.text = "Score: " + score.ToString();
         possibleLocations = GameObject.FindGameObjectsWithTag("SectionSpawnLocation");
         GetPlatformSpawns();
 
-        foreach (GameObject other in possibleLocations)
+        foreach (GameObject location in possibleLocations)
         {
-            if (other.transform.root.name == sectionNumber.ToString())
+            if (location.transform.root.name == sectionNumber.ToString())
             {
-                trueSpawnLocation = other;
+                trueSpawnLocation = location;
             }
         }
 
@@ -466,7 +466,7 @@ scoreText.text = "Score: " + score.ToString();
     }
     void CleanUp()
     {
-        var token = GameObject.Find(sectionNumberDecreased.ToString());
+        var cleanUpSection = GameObject.Find(sectionNumberDecreased.ToString());
 
 
 
@@ -476,9 +476,9 @@ scoreText.text = "Score: " + score.ToString();
         for (int i = 1; i < 10; i++)
         {
 
-            if (token.transform.name == (sectionNumberDecreased - i).ToString())
+            if (cleanUpSection.transform.name == (sectionNumberDecreased - i).ToString())
             {
-                Destroy(token);
+                Destroy(cleanUpSection);
 
 
 

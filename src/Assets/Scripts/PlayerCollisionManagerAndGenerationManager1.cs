@@ -153,21 +153,21 @@ public class PlayerCollisionManagerAndGenerationManager1 : MonoBehaviour
 
         newSection.name = sectionNumber.ToString();
         section = GameObject.Find(sectionNumber.ToString());
-        GameObject destroy = GameObject.Find(sectionNumberDecreased.ToString());
+        GameObject oldSection = GameObject.Find(sectionNumberDecreased.ToString());
 
 
-        if (destroy) {
-            Destroy(destroy);
+        if (oldSection) {
+            Destroy(oldSection);
         }   
         possibleLocations = GameObject.FindGameObjectsWithTag("SectionSpawnLocation");
 
         GetPlatformSpawns();
        
 
-        foreach (GameObject obj in possibleLocations){
-            if(obj.transform.root.name == sectionNumber.ToString())
+        foreach (GameObject location in possibleLocations){
+            if(location.transform.root.name == sectionNumber.ToString())
             {
-                trueSpawnLocation = obj;
+                trueSpawnLocation = location;
             }
            
         }
@@ -327,11 +327,11 @@ public class PlayerCollisionManagerAndGenerationManager1 : MonoBehaviour
     }
     void CleanUp ()
     {
-        GameObject destroy = GameObject.Find(sectionNumberDecreased.ToString());
+        GameObject cleanUpSection = GameObject.Find(sectionNumberDecreased.ToString());
         for (int i = 1; i < 10; i++)
         {
-            if (destroy.transform.name == (sectionNumberDecreased - i).ToString()){
-               Destroy(destroy);
+            if (cleanUpSection.transform.name == (sectionNumberDecreased - i).ToString()){
+               Destroy(cleanUpSection);
             }
         }
 

@@ -38,10 +38,10 @@ public class saveFile1Loader : MonoBehaviour
     {
         if (File.Exists(saveLocation))
         {
-            string[] newLev = File.ReadAllLines(saveLocation);
-            lev = int.Parse(newLev[0]);
-            diff = int.Parse(newLev[1]);
-            name = newLev[2];
+            string[] saveLines = File.ReadAllLines(saveLocation);
+            lev = int.Parse(saveLines[0]);
+            diff = int.Parse(saveLines[1]);
+            name = saveLines[2];
         }
     }
 

@@ -86,83 +86,83 @@ public class SpecialGamemodeOG : MonoBehaviour
     void GetPlatformSpawns()
     {
         spawnLocations = GameObject.FindGameObjectsWithTag("PlatformSpawnPoint");
-        foreach (GameObject thingy in spawnLocations)
+        foreach (GameObject spawnPoint in spawnLocations)
         {
-            if (thingy.transform.root.name == sectionNumber.ToString())
+            if (spawnPoint.transform.root.name == sectionNumber.ToString())
             {
-                if(!trueSpawnLocations.Contains(thingy))
+                if(!trueSpawnLocations.Contains(spawnPoint))
                 {
-                    trueSpawnLocations.Add(thingy);
+                    trueSpawnLocations.Add(spawnPoint);
                 }
             }
-            if (thingy.transform.root.name == sectionNumber.ToString())
+            if (spawnPoint.transform.root.name == sectionNumber.ToString())
             {
-                if (!trueSpawnLocations.Contains(thingy))
+                if (!trueSpawnLocations.Contains(spawnPoint))
                 {
-                    trueSpawnLocations.Add(thingy);
+                    trueSpawnLocations.Add(spawnPoint);
                 }
             }
-            if (thingy.transform.root.name == sectionNumber.ToString())
+            if (spawnPoint.transform.root.name == sectionNumber.ToString())
             {
-                if (!trueSpawnLocations.Contains(thingy))
+                if (!trueSpawnLocations.Contains(spawnPoint))
                 {
-                    trueSpawnLocations.Add(thingy);
+                    trueSpawnLocations.Add(spawnPoint);
                 }
             }
-            if (thingy.transform.root.name == sectionNumber.ToString())
+            if (spawnPoint.transform.root.name == sectionNumber.ToString())
             {
-                if (!trueSpawnLocations.Contains(thingy))
+                if (!trueSpawnLocations.Contains(spawnPoint))
                 {
-                    trueSpawnLocations.Add(thingy);
+                    trueSpawnLocations.Add(spawnPoint);
                 }
             }
-            if (thingy.transform.root.name == sectionNumber.ToString())
+            if (spawnPoint.transform.root.name == sectionNumber.ToString())
             {
-                if (!trueSpawnLocations.Contains(thingy))
+                if (!trueSpawnLocations.Contains(spawnPoint))
                 {
-                    trueSpawnLocations.Add(thingy);
+                    trueSpawnLocations.Add(spawnPoint);
                 }
             }
-            if (thingy.transform.root.name == sectionNumber.ToString())
+            if (spawnPoint.transform.root.name == sectionNumber.ToString())
             {
-                if (!trueSpawnLocations.Contains(thingy))
+                if (!trueSpawnLocations.Contains(spawnPoint))
                 {
-                    trueSpawnLocations.Add(thingy);
+                    trueSpawnLocations.Add(spawnPoint);
                 }
             }
-            if (thingy.transform.root.name == sectionNumber.ToString())
+            if (spawnPoint.transform.root.name == sectionNumber.ToString())
             {
-                if (!trueSpawnLocations.Contains(thingy))
+                if (!trueSpawnLocations.Contains(spawnPoint))
                 {
-                    trueSpawnLocations.Add(thingy);
+                    trueSpawnLocations.Add(spawnPoint);
                 }
             }
-            if (thingy.transform.root.name == sectionNumber.ToString())
+            if (spawnPoint.transform.root.name == sectionNumber.ToString())
             {
-                if (!trueSpawnLocations.Contains(thingy))
+                if (!trueSpawnLocations.Contains(spawnPoint))
                 {
-                    trueSpawnLocations.Add(thingy);
+                    trueSpawnLocations.Add(spawnPoint);
                 }
             }
-            if (thingy.transform.root.name == sectionNumber.ToString())
+            if (spawnPoint.transform.root.name == sectionNumber.ToString())
             {
-                if (!trueSpawnLocations.Contains(thingy))
+                if (!trueSpawnLocations.Contains(spawnPoint))
                 {
-                    trueSpawnLocations.Add(thingy);
+                    trueSpawnLocations.Add(spawnPoint);
                 }
             }
-            if (thingy.transform.root.name == sectionNumber.ToString())
+            if (spawnPoint.transform.root.name == sectionNumber.ToString())
             {
-                if (!trueSpawnLocations.Contains(thingy))
+                if (!trueSpawnLocations.Contains(spawnPoint))
                 {
-                    trueSpawnLocations.Add(thingy);
+                    trueSpawnLocations.Add(spawnPoint);
                 }
             }
-            if (thingy.transform.root.name == sectionNumber.ToString())
+            if (spawnPoint.transform.root.name == sectionNumber.ToString())
             {
-                if (!trueSpawnLocations.Contains(thingy))
+                if (!trueSpawnLocations.Contains(spawnPoint))
                 {
-                    trueSpawnLocations.Add(thingy);
+                    trueSpawnLocations.Add(spawnPoint);
                 }
             }
         }
@@ -209,11 +209,11 @@ public class SpecialGamemodeOG : MonoBehaviour
         possibleLocations = GameObject.FindGameObjectsWithTag("SectionSpawnLocation");
 
         GetPlatformSpawns();
-        foreach (GameObject thingy in possibleLocations)
+        foreach (GameObject location in possibleLocations)
         {
-            if (thingy.transform.root.name == (sectionNumber.ToString()))
+            if (location.transform.root.name == (sectionNumber.ToString()))
             {
-                trueSpawnLocation = thingy;
+                trueSpawnLocation = location;
             }
         }
 

@@ -57,7 +57,7 @@ public class Math : MonoBehaviour
     public AudioSource r_WrongAnswer;
     [Header("Text")]
     public Text text;
-    [Header("89324983ehud")]
+    [Header("answered")]
     public Text answeredText;
     [Header("number 4")]
     public Text number4Text;
