@@ -88,14 +88,7 @@ public AudioSource r_WrongAnswer;
     void SubmitAnswer(int number,int number1,int number2,int number3, int number4) //when I press the enter key, i submit my answer using this. This passes on the answer to next void 
     {
 
-        int tempNumber4 = number4 * 10000;
-        int tempNumber3 = number3 * 1000;
-        int tempNumber2 = number2 * 100;
-        int tempNumber1 = number1 * 10; 
-
-
-
-        answer = tempNumber4 + tempNumber3 + tempNumber2 + tempNumber1 + number;
+        answer = number4 * 10000 + number3 * 1000 + number2 * 100 + number1 * 10 + number;
 
 
         if(answer == correctAnswer)//if answer is correct, problemSolved = true so the rest of the problem becomes irrelevant. shut down of system

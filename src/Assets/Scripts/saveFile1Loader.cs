@@ -23,12 +23,9 @@ public class saveFile1Loader : MonoBehaviour
         Save1.gameDifficulty = dif;
         Save1.saveName = name;
 
-        string saveString = Save1.level.ToString();
-        string difString = Save1.gameDifficulty.ToString();
-        string nameString = Save1.saveName;
-        File.WriteAllText(saveLocation, saveString + "\n");
-        File.AppendAllText(saveLocation, difString + "\n");
-        File.AppendAllText(saveLocation, nameString + "\n");
+        File.WriteAllText(saveLocation, Save1.level + "\n");
+        File.AppendAllText(saveLocation, Save1.gameDifficulty + "\n");
+        File.AppendAllText(saveLocation, Save1.saveName + "\n");
 
 
 

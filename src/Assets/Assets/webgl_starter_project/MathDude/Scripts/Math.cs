@@ -127,12 +127,7 @@ public class Math : MonoBehaviour
     void SubmitAnswer(int number, int number1, int number2, int number3, int number4)
     {
         
-        int num4 = number4 * 10000;
-        int num3 = number3 * 1000;
-        int num2 = number2 * 100;
-        int num1 = number1 * 10;
-        
-        answer = num4 + num3 + num2 + num1 + number;
+        answer = number4 * 10000 + number3 * 1000 + number2 * 100 + number1 * 10 + number;
 
 
         if (answer == correctAnswer)
