@@ -29,7 +29,7 @@ public class GameTests
         {
             Engine.Frame(0.01f, KeyCode.D);
         }
-        Engine.Frame(0.02f);
+        Engine.Frame(Host.FrameSeconds);
         float speedAt100Fps = Play.Find("Player").GetComponent<Rigidbody2D>().velocity.x;
 
         Host host = Play.Start("Game");

@@ -15,7 +15,7 @@ namespace UnityEngine
         {
             if (!isKinematic && simulated)
             {
-                velocity = new Vector2(velocity.x + force.x * 0.02f, velocity.y + force.y * 0.02f);
+                velocity = new Vector2(velocity.x + force.x * Engine.fixedStep, velocity.y + force.y * Engine.fixedStep);
             }
         }
     }

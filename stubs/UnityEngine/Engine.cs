@@ -27,7 +27,7 @@ namespace UnityEngine
         internal static HashSet<KeyCode> heldBefore = new HashSet<KeyCode>();
         internal static float time;
         internal static float physicsTime; // scaled time that the physics steps have not yet taken
-        const float fixedStep = 0.02f;     // Unity's default Time.fixedDeltaTime
+        internal const float fixedStep = 0.02f; // Unity's default Time.fixedDeltaTime
 
         public static string sceneToLoad;
         public static bool quit;

@@ -94,7 +94,7 @@ public class BossControl : MonoBehaviour
             Vector3 spawnPosition = new Vector3(randomXPos, yPos, zPos);
             if (randomChance == 1)
             {
-                spawnPosition = new Vector3(this.gameObject.transform.position.x, 0.7f, this.gameObject.transform.position.z);
+                spawnPosition = new Vector3(this.gameObject.transform.position.x, yPos, zPos);
             }
             GameObject spike = Instantiate(fallingSpikePrefab, spawnPosition, Quaternion.identity);
             var number = UnityEngine.Random.Range(1, 99999);
@@ -112,7 +112,7 @@ public class BossControl : MonoBehaviour
         Vector3 spawnPosition = new Vector3(randomXPos, yPos, zPos);
         if (randomChance == 1)
         {
-            spawnPosition = new Vector3(this.gameObject.transform.position.x, 0.7f, this.gameObject.transform.position.z);
+            spawnPosition = new Vector3(this.gameObject.transform.position.x, yPos, zPos);
         }
        
         GameObject powerUp = Instantiate(fallingPowerPrefab, spawnPosition, Quaternion.identity);
@@ -128,7 +128,7 @@ public class BossControl : MonoBehaviour
         Vector3 spawnPosition = new Vector3(randomXPos, yPos, zPos);
         if (randomChance == 1)
         {
-            spawnPosition = new Vector3(this.gameObject.transform.position.x, 0.7f, this.gameObject.transform.position.z);
+            spawnPosition = new Vector3(this.gameObject.transform.position.x, yPos, zPos);
         }
 
         GameObject spike = Instantiate(homingPrefab, spawnPosition, Quaternion.identity);
@@ -483,12 +483,12 @@ public class BossControl : MonoBehaviour
                 scoreText.text = bossName + "'s HP: " + score.ToString();
                 superAwesomeMode = false;
                 superAwesomeTrail.SetActive(false);
-                if (score >= 2500)
+                if (score >= dialogTrig2)
                 {
                     attack = 0;
                     StartCoroutine(AI());
                 }
-                else if (score < 2500)
+                else if (score < dialogTrig2)
                 {
                     attack = 3;
                     StartCoroutine(AI());
